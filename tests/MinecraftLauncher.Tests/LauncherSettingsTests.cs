@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MinecraftLauncher
 {
-	public class LauncherSettingsTests
+	public class LauncherSettingsTests : IDisposable
 	{
 		public LauncherSettingsTests()
 		{
@@ -33,6 +33,11 @@ namespace MinecraftLauncher
 
 			Assert.Equal(2048, settings.AllocatedMemoryMB);
 			Assert.Equal(Path.Combine(this.configFolder, ".minecraft"), settings.InstallationPath);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(this.configFolder, true);
 		}
 
 		private string configFolder;
