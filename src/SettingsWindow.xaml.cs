@@ -29,7 +29,7 @@ namespace MinecraftLauncher
 			bool flag = this.MemoryValueText == null;
 			if (!flag)
 			{
-				int num = mb / 1024;
+				double num = mb / 1024.0;
 				this.MemoryValueText.Text = string.Format("{0} MB ({1} GB)", mb, num);
 			}
 		}
