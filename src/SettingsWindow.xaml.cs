@@ -26,8 +26,7 @@ namespace MinecraftLauncher
 
 		private void UpdateMemoryText(int mb)
 		{
-			bool flag = this.MemoryValueText == null;
-			if (!flag)
+			if (this.MemoryValueText != null)
 			{
 				double num = mb / 1024.0;
 				this.MemoryValueText.Text = string.Format("{0} MB ({1} GB)", mb, num);
@@ -39,14 +38,11 @@ namespace MinecraftLauncher
 			OpenFolderDialog openFolderDialog = new OpenFolderDialog();
 			openFolderDialog.Title = "Выберите папку для установки Minecraft";
 			openFolderDialog.Multiselect = false;
-			bool flag = !string.IsNullOrEmpty(this.PathTextBox.Text) && Directory.Exists(this.PathTextBox.Text);
-			if (flag)
+			if (!string.IsNullOrEmpty(this.PathTextBox.Text) && Directory.Exists(this.PathTextBox.Text))
 			{
 				openFolderDialog.InitialDirectory = this.PathTextBox.Text;
 			}
-			bool? flag2 = openFolderDialog.ShowDialog();
-			bool flag3 = flag2.GetValueOrDefault();
-			if (flag3)
+			if (openFolderDialog.ShowDialog() == true)
 			{
 				this.PathTextBox.Text = openFolderDialog.FolderName;
 			}
@@ -56,8 +52,7 @@ namespace MinecraftLauncher
 		{
 			this.settings.AllocatedMemoryMB = (int)this.MemorySlider.Value;
 			string text = this.PathTextBox.Text.Trim();
-			bool flag = string.IsNullOrWhiteSpace(text);
-			if (flag)
+			if (string.IsNullOrWhiteSpace(text))
 			{
 				MessageBox.Show("Путь не может быть пустым!", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 			}
@@ -65,22 +60,20 @@ namespace MinecraftLauncher
 			{
 				string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
 				string folderPath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
-				bool flag2 = text.Equals(folderPath, StringComparison.OrdinalIgnoreCase) || text.Equals(folderPath2, StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath + "\\", StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath2 + "\\", StringComparison.OrdinalIgnoreCase);
-				if (flag2)
+				if (text.Equals(folderPath, StringComparison.OrdinalIgnoreCase) || text.Equals(folderPath2, StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath + "\\", StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath2 + "\\", StringComparison.OrdinalIgnoreCase))
 				{
 					MessageBox.Show("Нельзя установить Minecraft в системную папку Windows!", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
 				}
 				else
 				{
-					bool flag3 = !text.Equals(this.settings.InstallationPath, StringComparison.OrdinalIgnoreCase);
+					bool pathChanged = !text.Equals(this.settings.InstallationPath, StringComparison.OrdinalIgnoreCase);
 					this.settings.InstallationPath = text;
 					this.settings.Save();
-					if (flag3)
+					if (pathChanged)
 					{
 						MessageBoxResult messageBoxResult = MessageBox.Show("Путь установки изменён. Для применения изменений лаунчер будет перезапущен.\n\n⚠ Старые файлы останутся в прежней папке. При следующем запуске игры файлы будут скачаны в новую папку.\n\nПерезапустить лаунчер сейчас?", "Требуется перезапуск", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
 						base.DialogResult = new bool?(true);
-						bool flag4 = messageBoxResult == MessageBoxResult.Yes;
-						if (flag4)
+						if (messageBoxResult == MessageBoxResult.Yes)
 						{
 							Process.Start(Environment.ProcessPath ?? System.Reflection.Assembly.GetExecutingAssembly().Location);
 							Application.Current.Shutdown();
