@@ -13,15 +13,14 @@ namespace MinecraftLauncher
 		{
 			this.InitializeComponent();
 			this.settings = LauncherSettings.Load();
-			this.MemorySlider.Value = (double)this.settings.AllocatedMemoryMB;
+			this.MemorySlider.Value = this.settings.AllocatedMemoryMB;
 			this.UpdateMemoryText(this.settings.AllocatedMemoryMB);
 			this.PathTextBox.Text = this.settings.InstallationPath;
 		}
 
 		private void MemorySlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
 		{
-			int num = (int)e.NewValue;
-			this.UpdateMemoryText(num);
+			this.UpdateMemoryText((int)e.NewValue);
 		}
 
 		private void UpdateMemoryText(int mb)
