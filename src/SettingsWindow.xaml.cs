@@ -27,8 +27,8 @@ namespace MinecraftLauncher
 		{
 			if (this.MemoryValueText != null)
 			{
-				double num = mb / 1024.0;
-				this.MemoryValueText.Text = string.Format("{0} MB ({1} GB)", mb, num);
+				double gigabytes = mb / 1024.0;
+				this.MemoryValueText.Text = string.Format("{0} MB ({1} GB)", mb, gigabytes);
 			}
 		}
 
@@ -50,23 +50,23 @@ namespace MinecraftLauncher
 		private void SaveButton_Click(object sender, RoutedEventArgs e)
 		{
 			this.settings.AllocatedMemoryMB = (int)this.MemorySlider.Value;
-			string text = this.PathTextBox.Text.Trim();
-			if (string.IsNullOrWhiteSpace(text))
+			string path = this.PathTextBox.Text.Trim();
+			if (string.IsNullOrWhiteSpace(path))
 			{
 				MessageBox.Show("Путь не может быть пустым!", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 			}
 			else
 			{
-				string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
-				string folderPath2 = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
-				if (text.Equals(folderPath, StringComparison.OrdinalIgnoreCase) || text.Equals(folderPath2, StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath + "\\", StringComparison.OrdinalIgnoreCase) || text.StartsWith(folderPath2 + "\\", StringComparison.OrdinalIgnoreCase))
+				string systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				string windowsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
+				if (path.Equals(systemFolder, StringComparison.OrdinalIgnoreCase) || path.Equals(windowsFolder, StringComparison.OrdinalIgnoreCase) || path.StartsWith(systemFolder + "\\", StringComparison.OrdinalIgnoreCase) || path.StartsWith(windowsFolder + "\\", StringComparison.OrdinalIgnoreCase))
 				{
 					MessageBox.Show("Нельзя установить Minecraft в системную папку Windows!", "Ошибка", MessageBoxButton.OK, MessageBoxImage.Hand);
 				}
 				else
 				{
-					bool pathChanged = !text.Equals(this.settings.InstallationPath, StringComparison.OrdinalIgnoreCase);
-					this.settings.InstallationPath = text;
+					bool pathChanged = !path.Equals(this.settings.InstallationPath, StringComparison.OrdinalIgnoreCase);
+					this.settings.InstallationPath = path;
 					this.settings.Save();
 					if (pathChanged)
 					{
